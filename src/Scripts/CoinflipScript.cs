@@ -81,6 +81,8 @@ public class CoinflipScript : MonoBehaviour
 
     Color32 c_buttongray = new Color32(93, 93, 93, 255);
     string[] wornShort = { " (FN)", " (MW)", " (FT)", " (WW)", " (BS)" };
+    string[] wornNames = { "Factory New", "Minimal Wear", "Field-Tested", "Well-Worn", "Battle-Scarred" };
+    Color32[] rarity = { new Color32(125, 131, 138, 255), new Color32(109, 142, 179, 255), new Color32(44, 66, 179, 255), new Color32(94, 44, 179, 255), new Color32(178, 44, 123, 255), new Color32(176, 42, 42, 255), new Color32(184, 184, 7, 255) };
 
     void Awake()
     {
@@ -165,7 +167,7 @@ public class CoinflipScript : MonoBehaviour
     {
         if (active)
         {
-            coinflipList = handlerScript.gameSave.Where(o => jackpotScript.JackpotCheckSkin(o.id) && SkinPrice(o.id, o.stattrak, o.worn) > 0).OrderByDescending(o => SkinPrice(o.id, o.stattrak, o.worn)).ToList();
+            coinflipList = handlerScript.gameSave.Where(o => jackpotScript.JackpotCheckSkin(o.id) && SkinPrice(o.id, o.stattrak, o.worn) > 0).ToList();
             CoinflipInventory.SetActive(true);
             CoinflipcurrentPage = 0;
             refreshcoinflipInventory();
@@ -180,7 +182,6 @@ public class CoinflipScript : MonoBehaviour
 
     public void CoinflipSelectSkins()
     {
-        CoinflipcurrentPage = 0;
         refreshcoinflipInventory();
     }
 
@@ -189,8 +190,6 @@ public class CoinflipScript : MonoBehaviour
         Weapon weapon = itemz.WeaponsDatabase[item.id];
         string weaponName = (item.stattrak ? "StatTrak™ " : string.Empty) + weapon.name.Substring(0, weapon.name.IndexOf("|") - 1);
         string skinName = weapon.name.Substring(weapon.name.IndexOf("|") + 2);
-        string[] wornNames = { "Factory New", "Minimal Wear", "Field-Tested", "Well-Worn", "Battle-Scarred" };
-        Color32[] rarity = { new Color32(125, 131, 138, 255), new Color32(109, 142, 179, 255), new Color32(44, 66, 179, 255), new Color32(94, 44, 179, 255), new Color32(178, 44, 123, 255), new Color32(176, 42, 42, 255), new Color32(184, 184, 7, 255) };
         foreach (Transform part in tile)
         {
             if (part.name == "itemName" || part.name == "itemNameShadow")
@@ -220,6 +219,28 @@ public class CoinflipScript : MonoBehaviour
         }
     }
 
+    // Shows the items from index on in the tiles of that tag, each tile named by its item's index.
+    void FillTiles(GameObject tiles, string tag, List<saveInfo> items, int index)
+    {
+        foreach (Transform child in tiles.transform)
+        {
+            if (child.tag == tag)
+            {
+                if (index < items.Count)
+                {
+                    child.gameObject.name = index.ToString();
+                    FillTile(child, items[index]);
+                    child.gameObject.SetActive(true);
+                }
+                else
+                {
+                    child.gameObject.SetActive(false);
+                }
+                index++;
+            }
+        }
+    }
+
     public void refreshcoinflipInventory()
     {
         coinflipList = coinflipList.OrderByDescending(o => SkinPrice(o.id, o.stattrak, o.worn)).ToList();
@@ -236,46 +257,12 @@ public class CoinflipScript : MonoBehaviour
         CoinflipFadeLeft.SetActive(CoinflipcurrentPage > 0);
         CoinflipFadeRight.SetActive(CoinflipcurrentPage < lastPage);
 
-        int index = CoinflipcurrentPage * 9;
-        foreach (Transform child in CoinflipInventory.transform)
-        {
-            if (child.tag == "coinTile")
-            {
-                if (index < coinflipList.Count)
-                {
-                    child.gameObject.name = index.ToString();
-                    FillTile(child, coinflipList[index]);
-                    child.gameObject.SetActive(true);
-                }
-                else
-                {
-                    child.gameObject.SetActive(false);
-                }
-                index++;
-            }
-        }
+        FillTiles(CoinflipInventory, "coinTile", coinflipList, CoinflipcurrentPage * 9);
     }
 
     public void refreshCoinflipContract()
     {
-        int index = 0;
-        foreach (Transform child in CoinflipTiles.transform)
-        {
-            if (child.tag == "coin2Tile")
-            {
-                if (index < c_CurrentPlayer.Count)
-                {
-                    child.gameObject.name = index.ToString();
-                    FillTile(child, c_CurrentPlayer[index]);
-                    child.gameObject.SetActive(true);
-                }
-                else
-                {
-                    child.gameObject.SetActive(false);
-                }
-                index++;
-            }
-        }
+        FillTiles(CoinflipTiles, "coin2Tile", c_CurrentPlayer, 0);
         playerValue = c_CurrentPlayer.Sum(o => SkinPrice(o.id, o.stattrak, o.worn));
         CoinflipPlayerValue.text = "Value: $" + playerValue.ToString("F");
         CoinflipButtonRightGray.GetComponent<ButtonFader>().EnableGray(c_CurrentPlayer.Count == 0);
