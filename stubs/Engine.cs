@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine (not the real engine): only the members the game calls,
-// written plainly from the port's spec, plus a small PlayerLoop the host drives
-// (Load, Frame, Clear) and Input.SimulateTouch for simulated taps.
+// plus a small PlayerLoop the host drives (Load, Frame, Clear) and Input.SimulateTouch
+// for simulated taps.
 using System;
 using System.Collections;
 using System.Collections.Generic;
