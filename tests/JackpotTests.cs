@@ -47,7 +47,7 @@ public class JackpotTests {
   public void TheChanceIsTheShareOfThePotsValue() {
     Game game = Play.Start(Play.Save("13 5 0 0", "23 0 4 0"));
     JackpotScript j = Bet(game, 0, 0);
-    Assert.True(j.playerChances > 80, "Dragon Lore on Very easy: " + j.playerChances);
+    Assert.True(j.playerChances > 80 && j.playerChances < 100, "Dragon Lore on Very easy: " + j.playerChances);
     Assert.Equal("Chance: " + (int)(1424.19 / j.totalPrice * 100) + "%", j.JackpotRunningChance.text);
     Assert.Equal("Pot: $" + j.totalPrice.ToString("F"), j.JackpotRunningPot.text);
 
