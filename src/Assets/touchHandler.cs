@@ -873,68 +873,68 @@ public class touchHandler : MonoBehaviour {
     }
     bool stattrak = false;
     RaycastHit2D hit = Physics2D.Raycast(new Vector3(0.023f, 3.0f, -10.0f), new Vector3(0.023f, 3.0f, 1.0f));
-    int xddd = int.Parse(hit.transform.gameObject.name);
+    int itemId = int.Parse(hit.transform.gameObject.name);
     foreach (Transform child in hit.transform) {
       if (child.name == "itemName" && child.GetComponent<TextMesh>().text.IndexOf("StatTrak") != -1) {
         stattrak = true;
       }
     }
 
-    if (xddd == 455) {
+    if (itemId == 455) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 41
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 456) {
+    else if (itemId == 456) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 42
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 457) {
+    else if (itemId == 457) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 43
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 458) {
+    else if (itemId == 458) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 44
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 490) {
+    else if (itemId == 490) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 50
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 572) {
+    else if (itemId == 572) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.collection == 63
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
-    else if (xddd == 592) {
+    else if (itemId == 592) {
       List<Weapon> tempList = new List<Weapon>();
       var itemsTodisplay = from weapons in itemz.WeaponsDatabase
                            where weapons.quality == 6
@@ -942,24 +942,24 @@ public class touchHandler : MonoBehaviour {
                            select weapons;
       tempList = itemsTodisplay.ToList();
       int number = Random.Range(0, tempList.Count);
-      xddd = tempList[number].id;
+      itemId = tempList[number].id;
     }
     
 
     winScreen.SetActive(true);
     smallSeal.SetActive(true);
     bigSeal.SetActive(true);
-    winPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[xddd].sprite];
+    winPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[itemId].sprite];
 
     int condition = Random.Range(0, 5);
     int pricetag = 0;
     if (stattrak == false) {
-      winFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[xddd].name;
-      winFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[xddd].name;
+      winFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[itemId].name;
+      winFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[itemId].name;
       pricetag = 0;
     }
     else {
-      string stattracked = "StatTrak™ " + itemz.WeaponsDatabase[xddd].name;
+      string stattracked = "StatTrak™ " + itemz.WeaponsDatabase[itemId].name;
       winFooter.GetComponent<TextMesh>().text = stattracked;
       winFooterShadow.GetComponent<TextMesh>().text = stattracked;
       pricetag = 5;
@@ -986,20 +986,20 @@ public class touchHandler : MonoBehaviour {
       winWornShadow.GetComponent<TextMesh>().text = "Battle-Scarred";
     }
 
-    if (pricez.PricesDatabase[xddd].p_price[pricetag + 4 - condition] > 0.0) {
-      winWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[xddd].p_price[pricetag + 4 - condition].ToString("F");
-      winWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[xddd].p_price[pricetag + 4 - condition].ToString("F");
+    if (pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition] > 0.0) {
+      winWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition].ToString("F");
+      winWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition].ToString("F");
     }
     else {
       winWorn.GetComponent<TextMesh>().text += " - n/a";
       winWornShadow.GetComponent<TextMesh>().text += " - n/a";
     }
     openedCases++;
-    gameSave.Add(new saveInfo(openedCases, itemz.WeaponsDatabase[xddd].id, itemz.WeaponsDatabase[xddd].quality, condition, stattrak));
+    gameSave.Add(new saveInfo(openedCases, itemz.WeaponsDatabase[itemId].id, itemz.WeaponsDatabase[itemId].quality, condition, stattrak));
     saveScript.GetComponent<saveData>().Save();
 
-    int qqq = itemz.WeaponsDatabase[xddd].quality;
-    if (qqq == 0) {
+    int quality = itemz.WeaponsDatabase[itemId].quality;
+    if (quality == 0) {
       unbox1.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(false);
       smallSeal.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
@@ -1007,7 +1007,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(68, 68, 68, 255);
     }
-    else if (qqq == 1) {
+    else if (quality == 1) {
       unbox1.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(false);
       smallSeal.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
@@ -1015,7 +1015,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(80, 106, 132, 255);
     }
-    else if (qqq == 2) {
+    else if (quality == 2) {
       unbox2.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(false);
       smallSeal.GetComponent<SpriteRenderer>().color = new Color32(25, 59, 182, 255);
@@ -1023,7 +1023,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(80, 100, 150, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(80, 100, 150, 255);
     }
-    else if (qqq == 3) {
+    else if (quality == 3) {
       unbox3.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(true);
       smallSeal.GetComponent<SpriteRenderer>().color = new Color32(123, 53, 201, 255);
@@ -1031,7 +1031,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(150, 120, 150, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(150, 120, 150, 255);
     }
-    else if (qqq == 4) {
+    else if (quality == 4) {
       PlayBragSound();
       unbox4.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(true);
@@ -1040,7 +1040,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(150, 100, 100, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(150, 100, 100, 255);
     }
-    else if (qqq == 5) {
+    else if (quality == 5) {
       PlayBragSound();
       unbox5.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(true);
@@ -1049,7 +1049,7 @@ public class touchHandler : MonoBehaviour {
       winScreenHeader.GetComponent<SpriteRenderer>().color = new Color32(197, 61, 61, 255);
       winScreenFooter.GetComponent<SpriteRenderer>().color = new Color32(197, 61, 61, 255);
     }
-    else if (qqq == 6) {
+    else if (quality == 6) {
       PlayBragSound();
       unbox6.GetComponent<AudioSource>().Play();
       pSparkles.SetActive(true);
