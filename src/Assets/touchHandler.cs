@@ -329,13 +329,13 @@ public class touchHandler : MonoBehaviour {
   void activateContract(bool active) {
     if (active) {
       ContractActive = true;
-      var contractSove =
+      var contractWeapons =
         from weapons in gameSave
         where weapons.quality == contractQuality && weapons.stattrak == contractStatTrak
         orderby weapons.id descending
         select weapons;
 
-      conSorted = contractSove.ToList();
+      conSorted = contractWeapons.ToList();
 
       
       ContractInventory.gameObject.SetActive(true);
@@ -445,13 +445,13 @@ public class touchHandler : MonoBehaviour {
   }
 
   void refreshConInventory() {
-    var contractSove =
+    var contractWeapons =
       from weapons in conSorted
       where weapons.quality == contractQuality && weapons.stattrak == contractStatTrak
       orderby weapons.id descending
       select weapons;
 
-    conSorted = contractSove.ToList();
+    conSorted = contractWeapons.ToList();
     for (int r = conSorted.Count - 1; r >= 0; r--) {
       for (int i = 0; i < bannedWeapons.Length; i++) {
         if (conSorted[r].id == bannedWeapons[i]) {
