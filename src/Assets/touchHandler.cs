@@ -526,10 +526,7 @@ public class touchHandler : MonoBehaviour {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[page].id].name.Substring(itemz.WeaponsDatabase[conSorted[page].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[conSorted[page].id].name.Length - itemz.WeaponsDatabase[conSorted[page].id].name.IndexOf("|") - 2);
             }
             else if (grandchild.name == "itemPic") {
-              SpriteRenderer sprites1 = grandchild.GetComponent<SpriteRenderer>();
-              Sprite srites2 = dictSprites[itemz.WeaponsDatabase[conSorted[page].id].sprite];
-              grandchild.GetComponent<SpriteRenderer>().sprite = srites2;
-              sprites1.sprite = srites2;
+              grandchild.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[conSorted[page].id].sprite];
             }
             else if (grandchild.name == "itemRarity") {
               if (itemz.WeaponsDatabase[conSorted[page].id].quality == 0) {
@@ -796,10 +793,7 @@ public class touchHandler : MonoBehaviour {
             grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[product[page].id].name.Substring(itemz.WeaponsDatabase[product[page].id].name.IndexOf("|") + 2, itemz.WeaponsDatabase[product[page].id].name.Length - itemz.WeaponsDatabase[product[page].id].name.IndexOf("|") - 2);
           }
           else if (grandchild.name == "itemPic") {
-            SpriteRenderer sprites1 = grandchild.GetComponent<SpriteRenderer>();
-            Sprite srites2 = dictSprites[itemz.WeaponsDatabase[product[page].id].sprite];
-            grandchild.GetComponent<SpriteRenderer>().sprite = srites2;
-            sprites1.sprite = srites2;
+            grandchild.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[product[page].id].sprite];
           }
           else if (grandchild.name == "itemRarity") {
             if (itemz.WeaponsDatabase[product[page].id].quality == 0) {

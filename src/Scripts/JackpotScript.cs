@@ -704,10 +704,7 @@ public class JackpotScript : MonoBehaviour
                         }
                         else if (child2.name == "itemPic")
                         {
-                            var sr = child2.GetComponent<SpriteRenderer>();
-                            var sp = handlerScript.dictSprites[itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].sprite];
-                            child2.GetComponent<SpriteRenderer>().sprite = sp;
-                            sr.sprite = sp;
+                            child2.GetComponent<SpriteRenderer>().sprite = handlerScript.dictSprites[itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].sprite];
                         }
                         else if (child2.name == "itemRarity")
                         {
