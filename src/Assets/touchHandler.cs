@@ -374,15 +374,13 @@ public class touchHandler : MonoBehaviour {
             if (grandchild.name == "itemName") {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[amount].id].name.Substring(0, itemz.WeaponsDatabase[contractSelectedItems[amount].id].name.IndexOf("|") - 1);
               if (contractSelectedItems[amount].stattrak == true) {
-                string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-                grandchild.GetComponent<TextMesh>().text = temp;
+                grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
               }
             }
             else if (grandchild.name == "itemNameShadow") {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[contractSelectedItems[amount].id].name.Substring(0, itemz.WeaponsDatabase[contractSelectedItems[amount].id].name.IndexOf("|") - 1);
               if (contractSelectedItems[amount].stattrak == true) {
-                string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-                grandchild.GetComponent<TextMesh>().text = temp;
+                grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
               }
             }
             else if (grandchild.name == "itemSkin") {
@@ -504,15 +502,13 @@ public class touchHandler : MonoBehaviour {
             if (grandchild.name == "itemName") {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[page].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[page].id].name.IndexOf("|") - 1);
               if (conSorted[page].stattrak == true) {
-                string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-                grandchild.GetComponent<TextMesh>().text = temp;
+                grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
               }
             }
             else if (grandchild.name == "itemNameShadow") {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[page].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[page].id].name.IndexOf("|") - 1);
               if (conSorted[page].stattrak == true) {
-                string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-                grandchild.GetComponent<TextMesh>().text = temp;
+                grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
                 tempID = 5;
               }
               else {
@@ -771,15 +767,13 @@ public class touchHandler : MonoBehaviour {
           else if (grandchild.name == "itemName") {
             grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[product[page].id].name.Substring(0, itemz.WeaponsDatabase[product[page].id].name.IndexOf("|") - 1);
             if (product[page].stattrak == true) {
-              string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-              grandchild.GetComponent<TextMesh>().text = temp;
+              grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
             }
           }
           else if (grandchild.name == "itemNameShadow") {
             grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[product[page].id].name.Substring(0, itemz.WeaponsDatabase[product[page].id].name.IndexOf("|") - 1);
             if (product[page].stattrak == true) {
-              string temp = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-              grandchild.GetComponent<TextMesh>().text = temp;
+              grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
               tempID = 5;
             }
             else {
@@ -1857,12 +1851,10 @@ public class touchHandler : MonoBehaviour {
                   if (currentCase < 15 || (currentCase > 21 && currentCase != 23)) {
                     foreach (Transform part in slot.transform) {
                       if (part.name == "itemName") {
-                        string temp = "StatTrak™ " + part.GetComponent<TextMesh>().text;
-                        part.GetComponent<TextMesh>().text = temp;
+                        part.GetComponent<TextMesh>().text = "StatTrak™ " + part.GetComponent<TextMesh>().text;
                       }
                       else if (part.name == "itemNameShadow") {
-                        string temp = "StatTrak™ " + part.GetComponent<TextMesh>().text;
-                        part.GetComponent<TextMesh>().text = temp;
+                        part.GetComponent<TextMesh>().text = "StatTrak™ " + part.GetComponent<TextMesh>().text;
                       }
                     }
                   }

@@ -518,8 +518,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[counter].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[counter].id].name.IndexOf("|") - 1);
                             if (handlerScript.contractSelectedItems[counter].stattrak)
                             {
-                                string nameString = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = nameString;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
@@ -527,8 +526,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.contractSelectedItems[counter].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.contractSelectedItems[counter].id].name.IndexOf("|") - 1);
                             if (handlerScript.contractSelectedItems[counter].stattrak)
                             {
-                                string nameString = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = nameString;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
@@ -681,8 +679,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].name.IndexOf("|") - 1);
                             if (handlerScript.conSorted[itemStart].stattrak)
                             {
-                                string nameString = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = nameString;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemNameShadow")
@@ -690,8 +687,7 @@ public class JackpotScript : MonoBehaviour
                             child2.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].name.Substring(0, itemz.WeaponsDatabase[handlerScript.conSorted[itemStart].id].name.IndexOf("|") - 1);
                             if (handlerScript.conSorted[itemStart].stattrak)
                             {
-                                string nameString = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
-                                child2.GetComponent<TextMesh>().text = nameString;
+                                child2.GetComponent<TextMesh>().text = "StatTrak™ " + child2.GetComponent<TextMesh>().text;
                             }
                         }
                         else if (child2.name == "itemSkin")
