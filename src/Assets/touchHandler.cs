@@ -1215,8 +1215,7 @@ public class touchHandler : MonoBehaviour {
             jackpotScript.activateJackpot(false);
             jackpotScript.UpdateButtons();
             jackpotScript.UpdateList();
-            SpriteRenderer starRenderer = jackpotScript.JackpotStar2.GetComponent<SpriteRenderer>();
-            starRenderer.color = new Color32(12, 9, 10, 255);
+            jackpotScript.JackpotStar2.GetComponent<SpriteRenderer>().color = new Color32(12, 9, 10, 255);
             jackpotScript.JackpotSkinsAmount.text = "0/50";
             jackpotScript.JackpotChance.text = "Chance: 0%";
             jackpotScript.JackpotTotalPrice.text = "Total: $0.00";

@@ -271,8 +271,7 @@ public class JackpotScript : MonoBehaviour
                         JackpotRunning.SetActive(false);
                         JackpotEnded.SetActive(true);
                         JackpotSkinsAmount.text = "WIN!";
-                        var sr = JackpotStar2.GetComponent<SpriteRenderer>();
-                        sr.color = c_buttongreen;
+                        JackpotStar2.GetComponent<SpriteRenderer>().color = c_buttongreen;
                         JackpotEndedText.text = "You won $" + totalPrice.ToString("F") + " pot!";
                     }
                     else
@@ -281,8 +280,7 @@ public class JackpotScript : MonoBehaviour
                         JackpotRunning.SetActive(false);
                         JackpotEnded.SetActive(true);
                         JackpotSkinsAmount.text = "LOSE";
-                        var sr = JackpotStar2.GetComponent<SpriteRenderer>();
-                        sr.color = c_red;
+                        JackpotStar2.GetComponent<SpriteRenderer>().color = c_red;
                         JackpotEndedText.text = "You lost $" + playerChance.ToString("F") + "!";
 					}
 				});
