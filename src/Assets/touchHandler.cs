@@ -492,7 +492,7 @@ public class touchHandler : MonoBehaviour {
     }
 
     int page = ccurrentPage * 9;
-    int tempID = 0;
+    int stattrakOffset = 0;
     foreach (Transform child in ContractInventory.transform) {
       if (child.tag == "conTile") {
         if (page < itemsAmount) {
@@ -509,10 +509,10 @@ public class touchHandler : MonoBehaviour {
               grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[conSorted[page].id].name.Substring(0, itemz.WeaponsDatabase[conSorted[page].id].name.IndexOf("|") - 1);
               if (conSorted[page].stattrak == true) {
                 grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-                tempID = 5;
+                stattrakOffset = 5;
               }
               else {
-                tempID = 0;
+                stattrakOffset = 0;
               }
             }
             else if (grandchild.name == "itemSkin") {
@@ -565,16 +565,16 @@ public class touchHandler : MonoBehaviour {
               }
             }
             else if (grandchild.name == "itemPrice") {
-              if (pricez.PricesDatabase[conSorted[page].id].p_price[tempID + 4 - conSorted[page].worn] > 0.0) {
-                grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[conSorted[page].id].p_price[tempID + 4 - conSorted[page].worn].ToString("F");
+              if (pricez.PricesDatabase[conSorted[page].id].p_price[stattrakOffset + 4 - conSorted[page].worn] > 0.0) {
+                grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[conSorted[page].id].p_price[stattrakOffset + 4 - conSorted[page].worn].ToString("F");
               }
               else {
                 grandchild.GetComponent<TextMesh>().text = string.Empty;
               }
             }
             else if (grandchild.name == "itemPriceShadow") {
-              if (pricez.PricesDatabase[conSorted[page].id].p_price[tempID + 4 - conSorted[page].worn] > 0.0) {
-                grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[conSorted[page].id].p_price[tempID + 4 - conSorted[page].worn].ToString("F");
+              if (pricez.PricesDatabase[conSorted[page].id].p_price[stattrakOffset + 4 - conSorted[page].worn] > 0.0) {
+                grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[conSorted[page].id].p_price[stattrakOffset + 4 - conSorted[page].worn].ToString("F");
               }
               else {
                 grandchild.GetComponent<TextMesh>().text = string.Empty;
@@ -753,7 +753,7 @@ public class touchHandler : MonoBehaviour {
     }
 
     int page = currentPage * 12;
-    int tempID = 0;
+    int stattrakOffset = 0;
     PageText.GetComponent<TextMesh>().text = "Page " + (currentPage + 1) + "/" + (lastPage + 1);
     ItemsText.GetComponent<TextMesh>().text = itemsAmount + " items";
     foreach (Transform child in InventoryTiles.transform) {
@@ -774,10 +774,10 @@ public class touchHandler : MonoBehaviour {
             grandchild.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[product[page].id].name.Substring(0, itemz.WeaponsDatabase[product[page].id].name.IndexOf("|") - 1);
             if (product[page].stattrak == true) {
               grandchild.GetComponent<TextMesh>().text = "StatTrak™ " + grandchild.GetComponent<TextMesh>().text;
-              tempID = 5;
+              stattrakOffset = 5;
             }
             else {
-              tempID = 0;
+              stattrakOffset = 0;
             }
           }
           else if (grandchild.name == "itemSkin") {
@@ -830,16 +830,16 @@ public class touchHandler : MonoBehaviour {
             }
           }
           else if (grandchild.name == "itemPrice") {
-            if (pricez.PricesDatabase[product[page].id].p_price[tempID + 4 - product[page].worn] > 0.0) {
-              grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[product[page].id].p_price[tempID + 4 - product[page].worn].ToString("F");
+            if (pricez.PricesDatabase[product[page].id].p_price[stattrakOffset + 4 - product[page].worn] > 0.0) {
+              grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[product[page].id].p_price[stattrakOffset + 4 - product[page].worn].ToString("F");
             }
             else {
               grandchild.GetComponent<TextMesh>().text = string.Empty;
             }
           }
           else if (grandchild.name == "itemPriceShadow") {
-            if (pricez.PricesDatabase[product[page].id].p_price[tempID + 4 - product[page].worn] > 0.0) {
-              grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[product[page].id].p_price[tempID + 4 - product[page].worn].ToString("F");
+            if (pricez.PricesDatabase[product[page].id].p_price[stattrakOffset + 4 - product[page].worn] > 0.0) {
+              grandchild.GetComponent<TextMesh>().text = "$" + pricez.PricesDatabase[product[page].id].p_price[stattrakOffset + 4 - product[page].worn].ToString("F");
             }
             else {
               grandchild.GetComponent<TextMesh>().text = string.Empty;
@@ -940,17 +940,17 @@ public class touchHandler : MonoBehaviour {
     winPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[itemId].sprite];
 
     int condition = Random.Range(0, 5);
-    int pricetag = 0;
+    int stattrakOffset = 0;
     if (stattrak == false) {
       winFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[itemId].name;
       winFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[itemId].name;
-      pricetag = 0;
+      stattrakOffset = 0;
     }
     else {
       string stattracked = "StatTrak™ " + itemz.WeaponsDatabase[itemId].name;
       winFooter.GetComponent<TextMesh>().text = stattracked;
       winFooterShadow.GetComponent<TextMesh>().text = stattracked;
-      pricetag = 5;
+      stattrakOffset = 5;
     }
 
     if (condition == 0) {
@@ -974,9 +974,9 @@ public class touchHandler : MonoBehaviour {
       winWornShadow.GetComponent<TextMesh>().text = "Battle-Scarred";
     }
 
-    if (pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition] > 0.0) {
-      winWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition].ToString("F");
-      winWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[pricetag + 4 - condition].ToString("F");
+    if (pricez.PricesDatabase[itemId].p_price[stattrakOffset + 4 - condition] > 0.0) {
+      winWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[stattrakOffset + 4 - condition].ToString("F");
+      winWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[itemId].p_price[stattrakOffset + 4 - condition].ToString("F");
     }
     else {
       winWorn.GetComponent<TextMesh>().text += " - n/a";
@@ -1576,17 +1576,17 @@ public class touchHandler : MonoBehaviour {
             csmallSeal.SetActive(true);
             cbigSeal.SetActive(true);
             cwinPic.GetComponent<SpriteRenderer>().sprite = dictSprites[itemz.WeaponsDatabase[upgradeList[rnd].id].sprite];
-            int pricetag = 0;
+            int stattrakOffset = 0;
             if (!contractStatTrak) {
               cwinFooter.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[upgradeList[rnd].id].name;
               cwinFooterShadow.GetComponent<TextMesh>().text = itemz.WeaponsDatabase[upgradeList[rnd].id].name;
-              pricetag = 0;
+              stattrakOffset = 0;
             }
             else {
               string stattracked = "StatTrak™ " + itemz.WeaponsDatabase[upgradeList[rnd].id].name;
               cwinFooter.GetComponent<TextMesh>().text = stattracked;
               cwinFooterShadow.GetComponent<TextMesh>().text = stattracked;
-              pricetag = 5;
+              stattrakOffset = 5;
             }
 
             if (condition == 0) {
@@ -1610,9 +1610,9 @@ public class touchHandler : MonoBehaviour {
               cwinWornShadow.GetComponent<TextMesh>().text = "Battle-Scarred";
             }
 
-            if (pricez.PricesDatabase[upgradeList[rnd].id].p_price[pricetag + 4 - condition] > 0.0) {
-              cwinWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[upgradeList[rnd].id].p_price[pricetag + 4 - condition].ToString("F");
-              cwinWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[upgradeList[rnd].id].p_price[pricetag + 4 - condition].ToString("F");
+            if (pricez.PricesDatabase[upgradeList[rnd].id].p_price[stattrakOffset + 4 - condition] > 0.0) {
+              cwinWorn.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[upgradeList[rnd].id].p_price[stattrakOffset + 4 - condition].ToString("F");
+              cwinWornShadow.GetComponent<TextMesh>().text += " - $" + pricez.PricesDatabase[upgradeList[rnd].id].p_price[stattrakOffset + 4 - condition].ToString("F");
             }
             else {
               cwinWorn.GetComponent<TextMesh>().text += " - n/a";
