@@ -7,7 +7,7 @@ using Xunit;
 public class CoinflipTests {
   static double Value(Game game, IEnumerable<CoinflipWeapon> weps) {
     List<Price> prices = game.Get<prices>("prices").PricesDatabase;
-    return weps.Sum(w => prices[w.id2].p_price[(w.quality2 >= 5 ? 5 : 0) + 4 - w.quality2 % 5]);
+    return weps.Sum(w => prices[w.id].p_price[(w.condition >= 5 ? 5 : 0) + 4 - w.condition % 5]);
   }
 
   [Fact]
@@ -36,7 +36,7 @@ public class CoinflipTests {
       Assert.Equal(2, f.DetailsSkins.Count(t => t.text != ""));
       game.Taps("CoinflipMainDetailsButton", "CoinflipMainStartButton");
       Assert.NotSame(player, h.c_CflipPlayers[offer]);
-      Assert.Equal(offered.Select(w => w.id2), f.c_CurrentOpponentWeps.Select(w => w.id2));
+      Assert.Equal(offered.Select(w => w.id), f.c_CurrentOpponentWeps.Select(w => w.id));
       game.Wait(4f);
       if (f.CoinflipResult.text.StartsWith("You won")) {
         won = true;

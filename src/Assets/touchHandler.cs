@@ -2597,15 +2597,15 @@ public class touchHandler : MonoBehaviour {
       openedCases++;
       bool stattrak = false;
       int worn = 0;
-      if (cScr.c_CurrentOpponentWeps[i].quality2 >= 5) {
+      if (cScr.c_CurrentOpponentWeps[i].condition >= 5) {
         stattrak = true;
-        worn = cScr.c_CurrentOpponentWeps[i].quality2 - 5;
+        worn = cScr.c_CurrentOpponentWeps[i].condition - 5;
       }
       else {
         stattrak = false;
-        worn = cScr.c_CurrentOpponentWeps[i].quality2;
+        worn = cScr.c_CurrentOpponentWeps[i].condition;
       }
-      gameSave.Add(new saveInfo(openedCases, cScr.c_CurrentOpponentWeps[i].id2, itemz.WeaponsDatabase[cScr.c_CurrentOpponentWeps[i].id2].quality, worn, stattrak));
+      gameSave.Add(new saveInfo(openedCases, cScr.c_CurrentOpponentWeps[i].id, itemz.WeaponsDatabase[cScr.c_CurrentOpponentWeps[i].id].quality, worn, stattrak));
     }
     saveScript.GetComponent<saveData>().Save();
   }

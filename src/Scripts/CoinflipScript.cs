@@ -105,7 +105,7 @@ public class CoinflipScript : MonoBehaviour
 
     double OfferValue(List<CoinflipWeapon> weps)
     {
-        return weps.Sum(w => SkinPrice(w.id2, w.quality2 >= 5, w.quality2 % 5));
+        return weps.Sum(w => SkinPrice(w.id, w.condition >= 5, w.condition % 5));
     }
 
     string SkinLabel(int id, bool stattrak, int worn)
@@ -117,7 +117,7 @@ public class CoinflipScript : MonoBehaviour
     {
         for (int i = 0; i < lines.Length; i++)
         {
-            lines[i].text = i < weps.Count ? SkinLabel(weps[i].id2, weps[i].quality2 >= 5, weps[i].quality2 % 5) : string.Empty;
+            lines[i].text = i < weps.Count ? SkinLabel(weps[i].id, weps[i].condition >= 5, weps[i].condition % 5) : string.Empty;
         }
     }
 

@@ -1,9 +1,9 @@
 public class CoinflipWeapon {
-  public int id2;
-  public int quality2;
+  public int id;
+  public int condition;
 
   public CoinflipWeapon(int id, int condition) {
-    id2 = id;
-    quality2 = condition;
+    this.id = id;
+    this.condition = condition;
   }
 }
