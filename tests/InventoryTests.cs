@@ -19,6 +19,8 @@ public class InventoryTests {
 
     game.Taps("ButtonMiddle");
     Assert.Equal(14, game.handler.gameSave.Count);
+    game.Taps("InventoryTiles/1", "InventoryTiles/1", "ButtonMiddle");
+    Assert.Equal(14, game.handler.gameSave.Count);
     game.Taps("InventoryTiles/1", "ButtonMiddle");
     Assert.Equal("ItemsText: 13 items", game.Show("ItemsText"));
     string shown = game.Show("InventoryTiles");

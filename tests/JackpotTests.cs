@@ -59,6 +59,17 @@ public class JackpotTests {
     j = Bet(game, 1, 5);
     Assert.Equal("Impossible", game.Text("JackpotDiff/Text"));
     Assert.True(j.playerChances < 1, "P90 | Storm on Impossible: " + j.playerChances);
+    Assert.Contains(Play.Field<TextMesh[]>(j, "jackpotSpinitemName"), name => name.text == j.JackpotPlayers.Last().name);
+  }
+
+  [Fact]
+  public void BotSkinsAreStatTrakOnlyByTheirOwnRoll() {
+    int stattrak = 0;
+    for (int round = 0; round < 8; round++) {
+      stattrak += Bet(Play.Start(Play.Save("13 5 0 0")), 0, 0).JackpotList.Count(skin => skin.stattrak);
+    }
+    // about 5 of the 49 bot skins a round on Very easy; a flag kept from an earlier reroll makes it 13
+    Assert.True(stattrak < 70, "StatTrak bot skins in 8 rounds: " + stattrak);
   }
 
   [Fact]

@@ -1168,7 +1168,7 @@ public class touchHandler : MonoBehaviour {
           if (hitObject.tag == "invTile") {
             foreach (Transform tile in InventoryTiles.transform) {
               foreach (Transform part in tile) {
-                if (part.name == "itemHighlight") {
+                if (part.name == "itemHighlight" && tile != hit.transform) {
                   part.gameObject.SetActive(false);
                 }
               }

@@ -240,7 +240,7 @@ public class JackpotScript : MonoBehaviour
                     {
                         if(rand2>jackpotPlayersChances[j])
                         {
-                            playerIndex = j;
+                            playerIndex = j + 1;
                         }
                     }
                     jackpotSpinitemName[i].text = JackpotPlayers[playerIndex].name;
@@ -309,9 +309,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
@@ -334,9 +335,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
@@ -359,9 +361,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
@@ -384,9 +387,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
@@ -409,9 +413,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
@@ -434,9 +439,10 @@ public class JackpotScript : MonoBehaviour
 
 							worn = UnityEngine.Random.Range(0, 5);
 
+							StatTrak = false;
 							if (UnityEngine.Random.Range(0, 100) < 20)
 							{
-								if (pricez.PricesDatabase[skin].p_price[worn + 5] > 0)
+								if (pricez.PricesDatabase[skin].p_price[5 + 4 - worn] > 0)
 									StatTrak = true;
 								else
 									StatTrak = false;
