@@ -17,7 +17,13 @@ public static class Program {
         said = game.Tap(words[1]);
       }
       else if (words[0] == "wait") {
-        game.Wait(float.Parse(words[1], CultureInfo.InvariantCulture));
+        float seconds;
+        if (float.TryParse(words[1], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out seconds)) {
+          game.Wait(seconds);
+        }
+        else {
+          said = "not a number: " + words[1];
+        }
       }
       else if (words[0] == "show") {
         said = game.Show(words[1]);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -33,5 +35,16 @@ public class StartTests {
     Assert.Equal(-20f, Camera.main.transform.position.y);
     game.Taps("CasesText");
     Assert.Equal(0f, Camera.main.transform.position.y);
+  }
+
+  [Fact]
+  public void TheHostRejectsAWaitThatIsNoNumberAndPlaysOn() {
+    TextWriter console = Console.Out;
+    StringWriter output = new StringWriter();
+    Console.SetIn(new StringReader("wait abc\nwait 3\nshow ItemsText\n"));
+    Console.SetOut(output);
+    Program.Main(new[] { Play.Save() });
+    Console.SetOut(console);
+    Assert.Equal("not a number: abc\nItemsText: 0 items\n", output.ToString().Replace("\r", ""));
   }
 }
